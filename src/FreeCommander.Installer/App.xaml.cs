@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace FreeCommander.Installer
+{
+    public partial class App : Application
+    {
+    }
+}
