@@ -154,6 +154,13 @@ namespace FreeCommander.Installer
             {
                 await Task.Run(() =>
                 {
+                    // A chosen folder that holds other files and no earlier Free Commander gets its own subfolder
+                    if (Directory.Exists(_installDir) && Directory.GetFileSystemEntries(_installDir).Length > 0 &&
+                        !File.Exists(Path.Combine(_installDir, "FreeCommander.UI.exe")))
+                    {
+                        _installDir = Path.Combine(_installDir, "Free Commander");
+                    }
+
                     // 1. Terminate running instances before overwriting files
                     TerminateRunningInstances(_installDir);
 
