@@ -73,7 +73,7 @@ namespace FreeCommander.Installer
 
         private void SetupUninstallMode()
         {
-            Title = $"Dezinstalare Free Commander — [Ștefan Drușcă]";
+            Title = "Dezinstalare Free Commander — [Ștefan Drușcă]";
             TxtHeaderTitle.Text = "Dezinstalare Free Commander";
 
             _installDir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('\\');
@@ -535,7 +535,7 @@ namespace FreeCommander.Installer
 
                 try
                 {
-                    using var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\dotnet\Setup\InstalledVersions\x64\sharedfx\Microsoft.WindowsDesktop.App");
+                    using var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\dotnet\Setup\InstalledVersions\x64\sharedfx\Microsoft.WindowsDesktop.App");
                     if (key != null)
                     {
                         var subKeyNames = key.GetSubKeyNames();
