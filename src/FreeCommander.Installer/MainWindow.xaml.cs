@@ -170,8 +170,7 @@ namespace FreeCommander.Installer
                     // Direct deletion of EXEs, DLLs and PDBs
                     try
                     {
-                        var files = Directory.GetFiles(_installDir, "*.*", SearchOption.AllDirectories);
-                        foreach (var f in files)
+                        foreach (var f in Directory.GetFiles(_installDir, "*.*", SearchOption.AllDirectories))
                         {
                             string ext = Path.GetExtension(f);
                             if (ext.Equals(".exe", StringComparison.OrdinalIgnoreCase) ||
@@ -370,8 +369,7 @@ namespace FreeCommander.Installer
             {
                 try
                 {
-                    Process[] procs = Process.GetProcessesByName(name);
-                    foreach (Process p in procs)
+                    foreach (Process p in Process.GetProcessesByName(name))
                     {
                         if (p.Id != currentPid)
                         {
@@ -388,8 +386,7 @@ namespace FreeCommander.Installer
                 try
                 {
                     string targetPathPrefix = Path.GetFullPath(installDir).TrimEnd('\\');
-                    Process[] allProcs = Process.GetProcesses();
-                    foreach (Process p in allProcs)
+                    foreach (Process p in Process.GetProcesses())
                     {
                         if (p.Id != currentPid)
                         {
@@ -492,8 +489,7 @@ namespace FreeCommander.Installer
 
         private void CheckNetRuntime()
         {
-            bool isInstalled = IsNet8DesktopRuntimeInstalled();
-            PnlNetNotice.Visibility = isInstalled ? Visibility.Collapsed : Visibility.Visible;
+            PnlNetNotice.Visibility = IsNet8DesktopRuntimeInstalled() ? Visibility.Collapsed : Visibility.Visible;
         }
 
         private bool IsNet8DesktopRuntimeInstalled()
@@ -520,8 +516,7 @@ namespace FreeCommander.Installer
                 {
                     if (Directory.Exists(loc))
                     {
-                        var directories = Directory.GetDirectories(loc);
-                        foreach (var dir in directories)
+                        foreach (var dir in Directory.GetDirectories(loc))
                         {
                             string folderName = Path.GetFileName(dir);
                             // Check if it is version 8.0.x
@@ -538,8 +533,7 @@ namespace FreeCommander.Installer
                     using var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\dotnet\Setup\InstalledVersions\x64\sharedfx\Microsoft.WindowsDesktop.App");
                     if (key != null)
                     {
-                        var subKeyNames = key.GetSubKeyNames();
-                        foreach (var subKey in subKeyNames)
+                        foreach (var subKey in key.GetSubKeyNames())
                         {
                             if (subKey.StartsWith("8.0.", StringComparison.OrdinalIgnoreCase))
                             {
